@@ -1,5 +1,4 @@
-// Stand-in for BepInEx, the mod loader, and HarmonyX's one call, handed on to Lib.Harmony.
-using System;
+// Stand-in for BepInEx and HarmonyX's one call.
 using UnityEngine;
 
 namespace BepInEx
@@ -9,9 +8,7 @@ namespace BepInEx
         public string GUID = guid, Name = name, Version = version;
     }
 
-    public class BaseUnityPlugin : MonoBehaviour
-    {
-    }
+    public class BaseUnityPlugin : MonoBehaviour;
 }
 
 namespace HarmonyLib
@@ -20,7 +17,6 @@ namespace HarmonyLib
     {
         extension(Harmony)
         {
-            // Patches the type's annotated methods.
             public static void CreateAndPatchAll(Type type) => new Harmony(type.FullName).CreateClassProcessor(type).Patch();
         }
     }

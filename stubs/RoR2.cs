@@ -1,14 +1,11 @@
-// Stand-in for the game: the members the plugin calls.
-using System;
-using System.Linq;
+// Stand-in for the game's classes.
 using UnityEngine;
 
 namespace RoR2
 {
-    public class SpawnCard : ScriptableObject
+    public class SpawnCard
     {
         public enum EliteRules { Default, Lunar }
-
         public EliteRules eliteRules;
     }
 
@@ -18,7 +15,7 @@ namespace RoR2
         public int cost;
     }
 
-    public class DirectorCardCategorySelection : ScriptableObject
+    public class DirectorCardCategorySelection
     {
         public struct Category
         {
@@ -46,24 +43,22 @@ namespace RoR2
         public static Action onLoad;
     }
 
-    public class Run : MonoBehaviour
+    public class Run
     {
         public static Run instance;
         public int loopClearCount;
     }
 
-    public class TeleporterInteraction : MonoBehaviour
+    public class TeleporterInteraction
     {
-        public class ChargingState
-        {
-        }
+        public class ChargingState;
 
         public static TeleporterInteraction instance;
         public CombatDirector bossDirector;
         public object currentState;
     }
 
-    public class CombatDirector : MonoBehaviour
+    public class CombatDirector
     {
         public class EliteTierDef
         {
@@ -82,12 +77,11 @@ namespace RoR2
         {
         }
 
-        public void PrepareNewMonsterWave(DirectorCard monsterCard)
+        public void PrepareNewMonsterWave(DirectorCard card)
         {
-            currentMonsterCard = monsterCard;
-            // The last tier offered to the card's rules whose price the credit covers.
-            currentActiveEliteTier = eliteTiers.LastOrDefault(tier => tier.isAvailable(monsterCard.spawnCard.eliteRules)
-                && monsterCredit >= monsterCard.cost * tier.costMultiplier * eliteBias);
+            currentMonsterCard = card;
+            currentActiveEliteTier = eliteTiers.LastOrDefault(tier => tier.isAvailable(card.spawnCard.eliteRules)
+                && monsterCredit >= card.cost * tier.costMultiplier * eliteBias);
             currentActiveEliteDef = currentActiveEliteTier?.eliteTypes[0];
         }
     }

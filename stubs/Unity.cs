@@ -1,7 +1,4 @@
-// Stand-in for Unity and Addressables: the members the plugin calls.
-using System;
-using System.Collections.Generic;
-
+// Stand-in for Unity and Addressables.
 namespace UnityEngine
 {
     public class Object
@@ -9,13 +6,9 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o is not null;
     }
 
-    public class MonoBehaviour : Object
-    {
-    }
+    public class MonoBehaviour : Object;
 
-    public class ScriptableObject : Object
-    {
-    }
+    public class ScriptableObject : Object;
 
     public static class Mathf
     {
@@ -27,7 +20,6 @@ namespace UnityEngine.AddressableAssets
 {
     public static class Addressables
     {
-        // The host's assets by address.
         public static Dictionary<string, object> assets = new();
 
         public static AsyncOperationHandle<T> LoadAssetAsync<T>(string key) => new((T)assets[key]);
