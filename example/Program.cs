@@ -1,8 +1,7 @@
-// Does the host's part: the game's content, BepInEx loading the plugin, and the game.
+// Does the host's part.
 using BepInEx;
 using Prototype;
 using RoR2;
-using System;
 using System.Reflection;
 using UnityEngine.AddressableAssets;
 
